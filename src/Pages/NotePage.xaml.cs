@@ -100,8 +100,6 @@ namespace PaperNotes.WPF
         private void TextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
             Trace.WriteLine("字符串变化...");
-            // currText is only set here, so before any edit it stays null and a save writes an
-            // empty file.
             this.currText = this.textBox.Text;
 
             // Restart the timer only when stopped; re-enabling a running timer would not reset its
@@ -155,10 +153,12 @@ namespace PaperNotes.WPF
 
             if (File.Exists(txtFile))
             {
-                // Notes is the bound text; savedText matches it so the loaded text does not count
-                // as unsaved.
+                // Notes is the bound text; savedText and currText match it so the loaded text does
+                // not count as unsaved. Notes raises no change notice and the binding read it before
+                // this, so the text box gets the loaded text directly.
                 this.mWindow.Notes = (File.ReadAllText(txtFile));
-                this.savedText = this.mWindow.Notes;
+                this.currText = this.savedText = this.mWindow.Notes;
+                this.textBox.Text = this.mWindow.Notes;
             }
 
             // Hooked after loading so the initial fill does not start the timer.
