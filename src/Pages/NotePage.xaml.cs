@@ -23,7 +23,8 @@ namespace PaperNotes.WPF
         public string txtFile;       //txt文件
 
         /// <summary>
-        /// System.Timers.Timer fires on a thread-pool thread, so Elapsed runs off the UI thread.
+        /// System.Timers.Timer fires on a thread-pool thread, so Elapsed is handed to the UI thread,
+        /// where the collapse and close saves also run.
         /// </summary>
         private Timer timer;
         private MainWindow mWindow;
@@ -38,7 +39,7 @@ namespace PaperNotes.WPF
             timer.Interval = 10 * 1000;    //10秒
             // Keeps firing every interval until Timer_Elapsed disables it once nothing is unsaved.
             timer.AutoReset = true;    //false 时只执行一次就会停止
-            timer.Elapsed += this.Timer_Elapsed;
+            timer.Elapsed += (s, e) => this.Dispatcher.Invoke(() => this.Timer_Elapsed(s, e));
         }
 
         public void ClearContent()
