@@ -26,9 +26,8 @@ namespace PaperNotes.WPF
             //left和top恢复
             if (ProgramSettings.Default.WindowLeft == -1)
             {
-                double left = SystemParameters.WorkArea.Width;
                 // With a 1920-wide work area the left edge lands at 1632.
-                this.Left = left * 0.85;
+                this.Left = SystemParameters.WorkArea.Width * 0.85;
             }
             else
             {
@@ -36,8 +35,7 @@ namespace PaperNotes.WPF
             }
             if (ProgramSettings.Default.WindowTop == -1)
             {
-                double tp = SystemParameters.WorkArea.Height;
-                this.Top = tp * 0.1;
+                this.Top = SystemParameters.WorkArea.Height * 0.1;
             }
             else
             {
