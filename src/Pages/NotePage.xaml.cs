@@ -157,7 +157,7 @@ namespace PaperNotes.WPF
                 // Notes is the bound text; savedText and currText match it so the loaded text does
                 // not count as unsaved. Notes raises no change notice and the binding read it before
                 // this, so the text box gets the loaded text directly.
-                this.mWindow.Notes = (File.ReadAllText(txtFile));
+                this.mWindow.Notes = File.ReadAllText(txtFile);
                 this.currText = this.savedText = this.mWindow.Notes;
                 this.textBox.Text = this.mWindow.Notes;
             }
